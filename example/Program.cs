@@ -54,6 +54,7 @@ public static class Program
             dynamic waypoints = runner.AddComponent(route.Key);
             waypoints.point_list = route.Value.ToList();
         }
+        // The last car, WaypointRunnerOne's, draws the WaypointRunnerTwo trail.
         trails.Add(Trail(runner, typeof(WaypointRunnerTwo)));
 
         GameObject redCar = Car("redrule", "dyobs", Vector3.zero);
