@@ -37,22 +37,22 @@ public static class Program
         obstacle.GetComponent<SphereCollider>().radius = 1;
 
         // The waypoint cars, each with a short route of its own; their Start puts them at their spawns.
-        var routes = new Dictionary<Type, Vector3[]>
+        var routes = new (Type mover, Vector3[] points)[]
         {
-            { typeof(knowagent1), new[] { new Vector3(3, 0.5f, 8.3f), new Vector3(3, 0.5f, 3) } },
-            { typeof(knowagent2), new[] { new Vector3(-7.1f, 0.5f, -5), new Vector3(-2, 0.5f, -5) } },
-            { typeof(knowagent3), new[] { new Vector3(0, 0.5f, 12.36f), new Vector3(0, 0.5f, 6) } },
-            { typeof(knowagent4), new[] { new Vector3(-6.79f, 0.5f, 6), new Vector3(-2, 0.5f, 6) } },
-            { typeof(knowagent5), new[] { new Vector3(12.75f, 0.5f, 4), new Vector3(8, 0.5f, 4) } },
-            { typeof(WaypointMover), new[] { new Vector3(-1.9f, 0.5f, 2), new Vector3(-6, 0.5f, 2) } },
-            { typeof(WaypointRunnerOne), new[] { new Vector3(0, 0.5f, -5), new Vector3(5, 0.5f, -5) } },
+            (typeof(knowagent1), new[] { new Vector3(3, 0.5f, 8.3f), new Vector3(3, 0.5f, 3) }),
+            (typeof(knowagent2), new[] { new Vector3(-7.1f, 0.5f, -5), new Vector3(-2, 0.5f, -5) }),
+            (typeof(knowagent3), new[] { new Vector3(0, 0.5f, 12.36f), new Vector3(0, 0.5f, 6) }),
+            (typeof(knowagent4), new[] { new Vector3(-6.79f, 0.5f, 6), new Vector3(-2, 0.5f, 6) }),
+            (typeof(knowagent5), new[] { new Vector3(12.75f, 0.5f, 4), new Vector3(8, 0.5f, 4) }),
+            (typeof(WaypointMover), new[] { new Vector3(-1.9f, 0.5f, 2), new Vector3(-6, 0.5f, 2) }),
+            (typeof(WaypointRunnerOne), new[] { new Vector3(0, 0.5f, -5), new Vector3(5, 0.5f, -5) }),
         };
         GameObject runner = null;
         foreach (var route in routes)
         {
-            runner = Car(route.Key.Name, "dyobs", Vector3.zero);
-            dynamic waypoints = runner.AddComponent(route.Key);
-            waypoints.point_list = route.Value.ToList();
+            runner = Car(route.mover.Name, "dyobs", Vector3.zero);
+            dynamic waypoints = runner.AddComponent(route.mover);
+            waypoints.point_list = route.points.ToList();
         }
         // The last car, WaypointRunnerOne's, draws the WaypointRunnerTwo trail.
         trails.Add(Trail(runner, typeof(WaypointRunnerTwo)));
