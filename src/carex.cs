@@ -62,17 +62,18 @@ public class carex : Agent
     public override void OnActionReceived(ActionBuffers actionBuffers)
     {
        
-        // Reaching the target adds 5 and ends the episode, but the rest of this method still runs
-        // on the same step.
+        // Reaching the target adds 5 and ends the episode.
         if ( Vector3.Distance(transform.localPosition,Target1.localPosition) < 1.5f ){
             
             AddReward(5.0f);
             EndEpisode();
+            return;
         }
         // Leaving the 14-unit square ends the episode with the step reward replaced by -1.
         if(Mathf.Abs(transform.localPosition.z) > 14.0f ||Mathf.Abs(transform.localPosition.x) > 14.0f){
             SetReward(-1f);
             EndEpisode();
+            return;
         }
         // Contact with a tagged obstacle overwrites the step reward with -5.
         if(obscollid){

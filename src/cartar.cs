@@ -65,12 +65,14 @@ public class cartar : Agent
             
             AddReward(5.0f);
             EndEpisode();
+            return;
         }
         // Leaving the 13-unit square ends the episode. SetReward replaces rather than adds to the
         // step reward.
         if(Mathf.Abs(transform.localPosition.z) > 13.0f ||Mathf.Abs(transform.localPosition.x) > 13.0f){
             SetReward(-1f);
             EndEpisode();
+            return;
         }
         // Touching an obstacle overrides this step's reward to -5, and the time penalty is still
         // added after it.

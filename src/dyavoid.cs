@@ -64,17 +64,18 @@ public class dyavoid : Agent
         float disToTarget = Vector3.Distance(transform.localPosition,Target1.localPosition);
         // Angle from 0 to 180 degrees mapped onto 0 to 5; for example, 36 degrees gives 1.
         float v_angle = Vector3.Angle(Target1.localPosition-transform.localPosition,transform.forward)/360*10;
-        // Reaching within 3 units adds 5 and ends the episode. The checks below still run on this
-        // same step.
+        // Reaching within 3 units adds 5 and ends the episode.
         if ( disToTarget < 3 ){
             
             AddReward(5.0f);
             EndEpisode();
+            return;
         }
         // Going out of bounds overwrites the step reward with -1 and ends the episode.
         if(Mathf.Abs(transform.localPosition.z) > 12.0f ||Mathf.Abs(transform.localPosition.x) > 12.2){
             SetReward(-1f);
             EndEpisode();
+            return;
         }
         // An obstacle contact replaces the reward so far with -5, and the shaping terms are added
         // after it.

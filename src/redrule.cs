@@ -24,9 +24,8 @@ public class redrule : MonoBehaviour
     {
 		
 		//获取随机数值
-		float rotspeed = UnityEngine.Random.Range(-1,1);
-		// Random.Range with ints excludes the maximum, so this yields only -1 or 0.
-		float velspeed = UnityEngine.Random.Range(-1,1);
+		float rotspeed = UnityEngine.Random.Range(-1.0f,1.0f);
+		float velspeed = UnityEngine.Random.Range(-1.0f,1.0f);
 		// The first argument becomes speed and the second becomes turn.
 		redcar(rotspeed*10, velspeed*10);/*调用函数给红车传值*/
 		Debug.Log("已经执行控制命令 ");

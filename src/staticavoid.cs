@@ -70,12 +70,14 @@ public class staticavoid : Agent
             
             AddReward(5.0f);
             EndEpisode();
+            return;
         }
         // Leaving this box ends the episode. SetReward overwrites whatever reward this step had
         // already accumulated.
         if(Mathf.Abs(transform.localPosition.z) > 12.0f ||Mathf.Abs(transform.localPosition.x) > 12.2){
             SetReward(-1f);
             EndEpisode();
+            return;
         }
         // The collision penalties replace the step reward, and the shaping terms below are still
         // added afterwards.

@@ -87,6 +87,7 @@ public class AgentTests : SceneTest
         Academy.Instance.EnvironmentStep();
         Assert.Equal(reward + 5, agent.LastEpisodeReward, 3);
         Assert.Equal(episodes + 1, agent.CompletedEpisodes);
+        Assert.Equal(0, agent.GetCumulativeReward());
 
         // The area left: -1 replaces the step's reward, and the next episode begins inside it.
         target.localPosition = new Vector3(5, 0.5f, 5);
@@ -95,6 +96,7 @@ public class AgentTests : SceneTest
         Academy.Instance.EnvironmentStep();
         Assert.Equal(reward - 1, agent.LastEpisodeReward, 3);
         Assert.Equal(episodes + 2, agent.CompletedEpisodes);
+        Assert.Equal(0, agent.GetCumulativeReward());
         Assert.InRange(agent.transform.localPosition.x, -11, 11);
 
         // Touching an obstacle: -5 replaces the step's reward while touching, and not once it has left.

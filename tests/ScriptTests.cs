@@ -85,8 +85,9 @@ public class ScriptTests : SceneTest
             float speed = body.velocity.magnitude;
             Vector3 forward = car.transform.forward;
             Assert.True(Vector3.Distance(body.velocity, speed * forward) < 1e-3f || Vector3.Distance(body.velocity, -speed * forward) < 1e-3f);
-            moved |= speed > 0;
+            moved |= speed > 0 && Vector3.Distance(body.velocity, speed * forward) < 1e-3f;
         }
+        // It drives forward at times, not only back.
         Assert.True(moved);
     }
 }
