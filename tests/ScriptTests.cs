@@ -84,8 +84,9 @@ public class ScriptTests : SceneTest
             Send(car, "Update");
             float speed = body.velocity.magnitude;
             Vector3 forward = car.transform.forward;
-            Assert.True(Vector3.Distance(body.velocity, speed * forward) < 1e-3f || Vector3.Distance(body.velocity, -speed * forward) < 1e-3f);
-            moved |= speed > 0 && Vector3.Distance(body.velocity, speed * forward) < 1e-3f;
+            bool ahead = Vector3.Distance(body.velocity, speed * forward) < 1e-3f;
+            Assert.True(ahead || Vector3.Distance(body.velocity, -speed * forward) < 1e-3f);
+            moved |= speed > 0 && ahead;
         }
         // It drives forward at times, not only back.
         Assert.True(moved);
