@@ -42,7 +42,7 @@ public class Utils : MonoBehaviour
         float speed = 1.0f;
         // Signed yaw angle from the car's forward direction to the target, with positive values
         // turning right about the world up axis.
-        float angle = Vector3.SignedAngle(car.transform.forward, -(car.transform.position-position), new Vector3(0.0f,1.0f,0.0f));
+        float angle = Vector3.SignedAngle(car.transform.forward, -(car.transform.position-position), Vector3.up);
         float length = Vector3.Distance(car.transform.position, position);
         // Steers only while the car is more than 5 degrees off course and more than 4 units away;
         // close up it drives straight.

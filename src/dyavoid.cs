@@ -29,7 +29,7 @@ public class dyavoid : Agent
         // The car spawns within ±11 units and the target within ±13; the target can fall outside
         // the ±12 limit that ends an episode.
         transform.localPosition = new Vector3(Random.Range(-11.0f,11.0f),0,Random.Range(-11.0f,11.0f));
-        Target1.localPosition = new Vector3(Random.Range(-13.0f, 13.0f), 0.5f, Random.Range(-13.0f, 13.0f));;
+        Target1.localPosition = new Vector3(Random.Range(-13.0f, 13.0f), 0.5f, Random.Range(-13.0f, 13.0f));
     }
 
    
