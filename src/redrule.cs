@@ -24,10 +24,9 @@ public class redrule : MonoBehaviour
     {
 		
 		//获取随机数值
-		float rotspeed = UnityEngine.Random.Range(-1.0f,1.0f);
 		float velspeed = UnityEngine.Random.Range(-1.0f,1.0f);
-		// The first argument becomes speed and the second becomes turn.
-		redcar(rotspeed*10, velspeed*10);/*调用函数给红车传值*/
+		float rotspeed = UnityEngine.Random.Range(-1.0f,1.0f);
+		redcar(velspeed*10, rotspeed*10);/*调用函数给红车传值*/
 		Debug.Log("已经执行控制命令 ");
     }
 }
