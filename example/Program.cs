@@ -75,7 +75,7 @@ public static class Program
         for (int frame = 1; frame <= frames; frame++)
         {
             Send("Update");
-            Utils.Move2Positon(car, target.transform.position);
+            Utils.Move2Position(car, target.transform.position);
             Academy.Instance.EnvironmentStep();
             Physics.Simulate(Time.deltaTime);
             if (frame % 100 == 0 || frame == frames)

@@ -38,7 +38,7 @@ public class Utils : MonoBehaviour
         return true;
     }
     // 控制小车使用方位角移动
-    public static void Move2Positon(CarController car, Vector3 position){
+    public static void Move2Position(CarController car, Vector3 position){
         float speed = 1.0f;
         // Signed yaw angle from the car's forward direction to the target, with positive values
         // turning right about the world up axis.
@@ -48,13 +48,13 @@ public class Utils : MonoBehaviour
         // close up it drives straight.
         if(Mathf.Abs(angle)>5.0f && length>4.0f) // 区分角度和距离
         {
-            Trun2Position(car, angle);
+            Turn2Position(car, angle);
             return;
         }
         car.Move(0f, speed, speed/2, 0.0f); 
     }
 
-    public static void Trun2Position(CarController car, float angle){
+    public static void Turn2Position(CarController car, float angle){
        float speed = 1.0f;
        // Steering is angle divided by 45, so 45 degrees gives full lock; the car is expected to
        // clamp larger values.

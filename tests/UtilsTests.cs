@@ -21,7 +21,7 @@ public class UtilsTests : SceneTest
         float nearest = float.MaxValue;
         for (int frame = 0; frame < 1000; frame++)
         {
-            Utils.Move2Positon(car, point);
+            Utils.Move2Position(car, point);
             nearest = Math.Min(nearest, Vector3.Distance(car.transform.position, point));
         }
         Assert.True(nearest < 4);
@@ -32,7 +32,7 @@ public class UtilsTests : SceneTest
     {
         CarController car = new GameObject("car").AddComponent<CarController>();
         for (int frame = 0; frame < 120; frame++)
-            Utils.Move2Positon(car, new Vector3(0, 0, 20));
+            Utils.Move2Position(car, new Vector3(0, 0, 20));
         Assert.Equal(Vector3.zero, car.transform.eulerAngles);
         Assert.Equal(0, car.transform.position.x);
         Assert.InRange(car.transform.position.z, 16, 20);
